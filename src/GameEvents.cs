@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameEvents : MonoBehaviour
+{
+ 
+	
+	public class StringEvent : UnityEngine.Events.UnityEvent<string>
+	{ }
+}

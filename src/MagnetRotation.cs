@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class MagnetRotation : MonoBehaviour {
+
+	private Vector3 currentRot;
+
+	public side sign;
+
+	public enum side
+    {
+        negative,
+        positive,
+    };
+
+    private Vector3 initAngles;
+
+	public bool canRotate = true;
+	public float speed = 20;
+	public float range = 20;
+
+	// Use this for initialization
+	void Start () {
+		// The sign is folded into speed once here, so Rotate always subtracts or adds a signed
+		// speed and the switch flips direction without touching speed again.
+		if(sign == side.negative)
+		{
+			speed = -speed;
+		}
+
+		initAngles = this.transform.localEulerAngles;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(canRotate)
+		{
+			Rotate();
+		}
+
+	}
+
+	void Rotate()
+	{
+		currentRot = this.transform.localEulerAngles;
+
+		switch (sign)
+        {
+            case side.negative:
+
+                currentRot.z -= Time.deltaTime * speed;
+			
+				// Euler z wraps to 0..360, so "past range but below 180" means the swing has gone
+				// more than range degrees one way; with range 20, z of 21 reverses it.
+				if(currentRot.z > range && currentRot.z < 180)
+				{
+					 sign = side.positive;
+				}
+
+				break;
+
+            case side.positive:
+
+				currentRot.z += Time.deltaTime * speed;
+			
+				if(currentRot.z < (360 - range) && currentRot.z > 180)
+				{
+					 sign = side.negative;
+				}
+
+				break;
+		}
+
+		this.transform.localEulerAngles = currentRot;
+	}
+}
