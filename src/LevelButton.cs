@@ -10,7 +10,8 @@ public class LevelButton : MonoBehaviour {
 	}
 
 	public void SetOpened(){
-
+		candy.GetComponent<CandyLevel> ().SetIn ();
+		capac.GetComponent<CapacLevel> ().SetOpened ();
 	}
 
 	/// <summary>

@@ -209,6 +209,7 @@ public class TitleScreen : MonoBehaviour {
 
     public void GetPurchaseCoins()
     {
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 2000);
     }
 
     public void ShowPlayButton()
