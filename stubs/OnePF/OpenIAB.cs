@@ -82,6 +82,8 @@ namespace OnePF
 		{
 			if (instance == null)
 			{
+				// Answers meant for a manager that is gone are dropped with it.
+				answers.Clear();
 				instance = new GameObject("OpenIABEventManager");
 				instance.AddComponent<OpenIABEventManager>();
 				DontDestroyOnLoad(instance);
