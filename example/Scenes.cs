@@ -207,12 +207,7 @@ public static class Scenes
 		game.soundButton = sound; game.restartButtonMain = restart; game.tutorial = tutorial;
 	}
 
-	static GameObject Camera()
-	{
-		GameObject cam = Obj("Main Camera", 0, 0, z: -10, tag: "MainCamera");
-		cam.With<Camera>(c => c.orthographicSize = 8);
-		return cam;
-	}
+	static void Camera() => Obj("Main Camera", 0, 0, z: -10, tag: "MainCamera").With<Camera>(c => c.orthographicSize = 8);
 
 	static GameObject Obj(string name, float x, float y, GameObject parent = null, float z = 0, string tag = "Untagged", float rotation = 0, string sprite = null)
 	{

@@ -53,8 +53,9 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
+		// Every clip here lasts one second unless it loops.
+		const float clipLength = 1;
 		public float volume = 1, pitch = 1;
-		public float length = 1;
 		public bool loop;
 		float playingUntil = -1;
 
@@ -62,7 +63,7 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			playingUntil = Time.unscaledTime + length;
+			playingUntil = Time.unscaledTime + clipLength;
 			Host.Out.WriteLine("sound: " + name);
 		}
 	}
