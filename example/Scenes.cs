@@ -157,15 +157,16 @@ public static class Scenes
 		buttons.menuButton = PanelButton("LoseMenu", "menuButton", -1.5f, -1, lose, () => game.MenuButtonHit());
 		buttons.restartButton = PanelButton("LoseRestart", "restartButton", 1.5f, -1, lose, () => game.RestartButtonHit());
 
-		// The collecter stands under the spawner, so the candies fall into it.
-		GameObject collecter = Obj("Collecter", 0, -5, tag: "collect", sprite: "collecter");
+		// The spawner and, under it, the collecter stand left of the middle, where the start touch lands,
+		// so the candies fall into the collecter.
+		GameObject collecter = Obj("Collecter", -1, -5, tag: "collect", sprite: "collecter");
 		collecter.With<BoxCollider2D>(c => { c.size = new Vector2(3, 1); c.isTrigger = true; });
 		Obj("CollecterMouth", 0, 0, collecter, tag: "collecter").With<BoxCollider2D>(c => { c.size = new Vector2(3, 1); c.isTrigger = true; });
 		GameObject collecterLid = Obj("CollecterLid", 0, 0.8f, collecter, rotation: 100, sprite: "lid");
 		collecterLid.With<Capac>(c => { c.closed = Obj("LidClosed", 0, 0, collecter); c.opened = Obj("LidOpened", 0, 0, collecter, rotation: 100); });
 		collecter.With<Collecter>(c => { c.bar = Obj("CollecterBar", 0, -1, collecter, sprite: "collecterBar"); c.partsToColl = n == 1 ? 10 : 15; c.capac = collecterLid; });
 		Obj("Glow", 0, -5, z: 0.5f, sprite: "glow").With<PulseSprite>();
-		GameObject spawner = Obj("Spawner", 0, 5, sprite: "spawner");
+		GameObject spawner = Obj("Spawner", -1, 5, sprite: "spawner");
 		spawner.With<SugarSpawner>(s => { s.spawnObj = stageCandy; s.spawnPoint = spawner.transform; s.areaEffector = Obj("Wind", 0, 0, spawner); s.bar = spawnBar; });
 
 		// The stage's moving parts, off the candies' path.

@@ -15,7 +15,7 @@ public class StageTests
 		Assert.False(Play.Find<GameManager>("GameManager").gameStarted);
 		Star lastStar = Play.Find<Star>("ProgressStar3");
 
-		play.Run("swipe -3 0 3 0");
+		play.Run("swipe 1 -4 1 4");
 		Assert.Null(Play.Find("Tutorial"));
 		Assert.True(Play.Find<GameManager>("GameManager").gameStarted);
 		Assert.True(Play.Count("HitZone(Clone)") >= 100);
@@ -61,12 +61,11 @@ public class StageTests
 	}
 
 	[Fact]
-	public void CandiesThatMissTheCollecterLoseTheRound()
+	public void ALineAcrossTheCandiesPathLosesTheRound()
 	{
 		using var play = new Play();
 		play.Run(ToStage1);
-		Play.Find("Collecter").transform.position = new Vector3(20, -5, 0);
-		play.Run("tap PlayArea", "wait 15");
+		play.Run("swipe -3 1 3 1", "wait 15");
 		Assert.Equal(new Vector3(0, 0, 0), Play.Find("LoseScreen").transform.position);
 		Assert.Equal(new Vector3(0, 20, 0), Play.Find("WinScreen").transform.position);
 		Assert.Equal("0,0", PlayerPrefs.GetString("Stars"));

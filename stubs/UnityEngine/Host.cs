@@ -149,7 +149,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) Send(b, message, argument);
 		}
 
-		// Plain 2D physics: gravity, forces and area effectors move the bodies; nothing pushes back, and
+		// Plain 2D physics: gravity, forces and area effectors move the bodies; a body whose solid collider
+		// overlaps a solid one with no body of its own rests there, bodies pass through each other, and
 		// overlaps that begin or go on send the trigger and collision messages to both objects.
 		static void StepPhysics(float dt)
 		{
@@ -169,6 +170,11 @@ namespace UnityEngine
 				body.angularVelocity += body.torque / body.mass * dt;
 				body.force = default;
 				body.torque = 0;
+				if (colliders.Where((c, i) => bodies[i] == null && !c.isTrigger).Any(c => body.gameObject.components.OfType<Collider2D>().Any(own => !own.isTrigger && own.Overlaps(c))))
+				{
+					body.velocity = new Vector2(0, 0);
+					continue;
+				}
 				body.transform.position += (Vector3)(body.velocity * dt);
 				body.transform.localRotation *= Quaternion.Euler(0, 0, body.angularVelocity * dt);
 			}
