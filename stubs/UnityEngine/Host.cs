@@ -157,6 +157,7 @@ namespace UnityEngine
 			List<GameObject> live = Live().ToList();
 			List<Collider2D> colliders = live.SelectMany(o => o.components.OfType<Collider2D>()).ToList();
 			Rigidbody2D[] bodies = colliders.Select(c => c.GetComponent<Rigidbody2D>()).ToArray();
+			List<Collider2D> statics = colliders.Where((c, i) => bodies[i] == null && !c.isTrigger).ToList();
 			foreach (AreaEffector2D effector in live.SelectMany(o => o.components.OfType<AreaEffector2D>()).Where(e => e.enabled))
 			{
 				Collider2D area = effector.GetComponent<Collider2D>();
@@ -170,7 +171,7 @@ namespace UnityEngine
 				body.angularVelocity += body.torque / body.mass * dt;
 				body.force = default;
 				body.torque = 0;
-				if (colliders.Where((c, i) => bodies[i] == null && !c.isTrigger).Any(c => body.gameObject.components.OfType<Collider2D>().Any(own => !own.isTrigger && own.Overlaps(c))))
+				if (body.gameObject.components.OfType<Collider2D>().Any(own => !own.isTrigger && statics.Any(own.Overlaps)))
 				{
 					body.velocity = new Vector2(0, 0);
 					continue;
