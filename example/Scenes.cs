@@ -59,7 +59,7 @@ public static class Scenes
 		play.With<PlayButton>(p => p.endPos = new Vector3(0, -1, 0));
 		play.With<ButtonPulse1>();
 		GameObject sound = SoundButton(null, 3.5f, 7);
-		GameObject exit = Panel("ExitPanel");
+		GameObject exit = Panel("ExitPanel", buttons: false);
 		Obj("ExitText", 0, 1, exit).With<TextMesh>(t => t.text = "Quit the game?");
 		GameObject yes = Button("YesButton", "yesButton", -1.5f, -1, exit, () => title.QuitGame());
 		GameObject no = Button("NoButton", "noButton", 1.5f, -1, exit, () => title.HideExitScreen());
@@ -181,6 +181,7 @@ public static class Scenes
 		fan.With<AreaEffector2D>(e => e.forceMagnitude = 10);
 		fan.With<Morisca>(m => { m.hasEffector = true; m.sign = Morisca.side.positive; });
 		Obj("Magnet", 3, -2, sprite: "magnet").With<MagnetRotation>();
+		Obj("SecondMagnet", 4, -4, sprite: "magnet").With<MagnetRotation>(m => m.sign = MagnetRotation.side.positive);
 		GameObject springBase = Obj("SpringBase", 3.5f, -6.5f);
 		Obj("SpringPad", 0, 0, springBase, tag: "spring").With<BoxCollider2D>(c => c.isTrigger = true);
 		GameObject spring = Obj("Spring", 0, 0, springBase, sprite: "spring");
@@ -264,13 +265,13 @@ public static class Scenes
 	}
 
 	// A panel waits above the screen and slides in over a turning back.
-	static GameObject Panel(string name, bool unscaled = false, bool buttonsAnim = false)
+	static GameObject Panel(string name, bool unscaled = false, bool buttonsAnim = false, bool buttons = true)
 	{
 		GameObject panel = Obj(name, 0, 20, sprite: name);
 		GameObject back = Obj(name + "Back", 0, 0, panel, z: 0.5f, sprite: "rays");
 		back.With<RotateScreen>();
 		panel.With<PanelMove>(m => { m.outPos = new Vector3(0, 20, 0); m.panelBack = back; m.isTimeScaleIndependent = unscaled; m.hasButtonsAnim = buttonsAnim; });
-		panel.With<PanelButtons>();
+		if (buttons) panel.With<PanelButtons>();
 		return panel;
 	}
 

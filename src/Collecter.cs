@@ -28,7 +28,8 @@ public class Collecter : MonoBehaviour
 	
 	public void Collect(int value)
     {
-		currectColl += value;
+		// Once the goal is done the count stays at it, so the bars never pass full.
+		currectColl += goalDone ? 0 : value;
 		if(currectColl >= partsToColl && !goalDone)
         {
 			currectColl = partsToColl;

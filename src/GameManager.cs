@@ -192,7 +192,8 @@ public class GameManager : MonoBehaviour {
 
 		Vector3 scaleProg = progressBar.transform.localScale;
 		scaleProg.x = currentProg;
-		// Only the bar scale is clamped. currentProgress can pass 100 when a collecter overfills.
+		// Collecters stop counting at their goal, so neither the bar scale nor currentProgress
+		// passes full.
 		if (scaleProg.x > 1) {
 			scaleProg.x = 1;
 		}

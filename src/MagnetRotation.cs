@@ -20,12 +20,9 @@ public class MagnetRotation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// The sign is folded into speed once here, so Rotate always subtracts or adds a signed
-		// speed and the switch flips direction without touching speed again.
-		if(sign == side.negative)
-		{
-			speed = -speed;
-		}
+		// Speed is negated once here for either sign, as Rotate's range checks expect its negative
+		// case to turn z up and its positive case to turn it down; the sign picks the first swing.
+		speed = -speed;
 
 		initAngles = this.transform.localEulerAngles;
 	}

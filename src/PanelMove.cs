@@ -126,8 +126,12 @@ public class PanelMove : MonoBehaviour {
 
 		panelBack.GetComponent<RotateScreen>().MoveIn();
 
-		// Buttons reset before the panel moves in so they can animate in on arrival.
-		GetComponent<PanelButtons>().SetInitButtonsState();
+		// Buttons reset before the panel moves in so they can animate in on arrival; a panel may
+		// have no PanelButtons.
+		if(GetComponent<PanelButtons>() != null)
+		{
+			GetComponent<PanelButtons>().SetInitButtonsState();
+		}
 
 		if(hasSound)
 		{

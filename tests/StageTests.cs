@@ -129,8 +129,11 @@ public class StageTests
 		Assert.InRange(Play.Find("PushedTile").transform.position.x, 1.9f, 4.1f);
 		Assert.NotEqual(fan, Play.Find("Fan").transform.rotation.eulerAngles.z);
 		Assert.Equal(-10, Play.Find<AreaEffector2D>("Fan").forceMagnitude);
-		float magnet = Play.Find("Magnet").transform.rotation.eulerAngles.z;
-		Assert.True(magnet <= 21 || magnet >= 339);
+		foreach (string name in new[] { "Magnet", "SecondMagnet" })
+		{
+			float magnet = Play.Find(name).transform.rotation.eulerAngles.z;
+			Assert.True(magnet <= 21 || magnet >= 339);
+		}
 		Assert.True(Play.Find("Spring").transform.localPosition.y >= 0.75f);
 		Assert.True(Play.Find<SpringJoint2D>("Spring").enabled);
 		Assert.InRange(Play.Find("Teleport").transform.localScale.x, 1, 1.2f);
