@@ -33,7 +33,7 @@ public class CapacLevel : MonoBehaviour
 		canClose = false;
 		lidTimer = 0;
 		opening = true;
-		GameObject snd = Instantiate(openSound) as GameObject;
+		GameObject snd = Instantiate(openSound);
 		snd.transform.position = Camera.main.transform.position;
 		snd.GetComponent<SoundPlayer>().PlaySound();
 	}
@@ -50,7 +50,7 @@ public class CapacLevel : MonoBehaviour
 		lidTimer = 0;
 		lidTimerMax = 0.8f;
 		closing = true;
-		GameObject snd = Instantiate(closeSound) as GameObject;
+		GameObject snd = Instantiate(closeSound);
 		snd.transform.position = Camera.main.transform.position;
 		snd.GetComponent<SoundPlayer>().PlaySound();
 	}

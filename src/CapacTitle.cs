@@ -29,7 +29,7 @@ public class CapacTitle : MonoBehaviour
 		canClose = false;
 		lidTimer = 0;
 		opening = true;
-		GameObject snd = Instantiate(openSound) as GameObject;
+		GameObject snd = Instantiate(openSound);
 		snd.transform.position = Camera.main.transform.position;
 		snd.GetComponent<SoundPlayer>().PlaySound();
 	}
@@ -41,7 +41,7 @@ public class CapacTitle : MonoBehaviour
 		lidTimer = 0;
 		lidTimerMax = 0.8f;
 		closing = true;
-		GameObject snd = Instantiate(closeSound) as GameObject;
+		GameObject snd = Instantiate(closeSound);
 		snd.transform.position = Camera.main.transform.position;
 		snd.GetComponent<SoundPlayer>().PlaySound();
 	}

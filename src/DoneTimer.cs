@@ -22,7 +22,7 @@ public class DoneTimer : MonoBehaviour
 			soundsPlayed[i] = false;
 		}
 		
-		GameObject snd = Instantiate(sounds[0]) as GameObject;
+		GameObject snd = Instantiate(sounds[0]);
 		snd.transform.position= Camera.main.transform.position;
 		snd.GetComponent<SoundPlayer>().PlaySound();
 		soundsPlayed[0]=true;
@@ -34,7 +34,7 @@ public class DoneTimer : MonoBehaviour
 		GetComponent<SpriteRenderer>().sprite = sprites[value];
 		if(!soundsPlayed[value])
         {
-			GameObject snd = Instantiate(sounds[value]) as GameObject;
+			GameObject snd = Instantiate(sounds[value]);
 			snd.transform.position= Camera.main.transform.position;
 			snd.GetComponent<SoundPlayer>().PlaySound();
 			soundsPlayed[value]=true;

@@ -185,7 +185,7 @@ public class GameManager : MonoBehaviour {
 	public void SetProgressBar(){
 		float currentProg = 0;
 		for (int i=0; i<collecters.Length; i++) {
-			currentProg += (float)collecters[i].GetComponent<Collecter>().currectColl / (float)collecters[i].GetComponent<Collecter>().partsToColl;
+			currentProg += (float)collecters[i].GetComponent<Collecter>().currectColl / collecters[i].GetComponent<Collecter>().partsToColl;
 		}
 
 		currentProg /= collecters.Length;
@@ -553,7 +553,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	private void SpawnHitZoneAtPos(Vector3 pos){
-		GameObject hitZoneSpawned = Instantiate(hitZoneToSpawn) as GameObject;
+		GameObject hitZoneSpawned = Instantiate(hitZoneToSpawn);
 		hitZoneSpawned.transform.position = pos;
 	}
 

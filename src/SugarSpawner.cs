@@ -43,7 +43,7 @@ public class SugarSpawner : MonoBehaviour
     /// </summary>
     void SetBar()
     {
-        float l = (float)(maxSugarSpawn - currentSugarSpawn) / (float)maxSugarSpawn;
+        float l = (float)(maxSugarSpawn - currentSugarSpawn) / maxSugarSpawn;
         Vector3 s = bar.transform.localScale;
         s.x = l;
         bar.transform.localScale = s;
@@ -86,7 +86,7 @@ public class SugarSpawner : MonoBehaviour
     void Spawn()
     {
         //Instantiate spawn object
-        GameObject spawned = Instantiate(spawnObj) as GameObject;
+        GameObject spawned = Instantiate(spawnObj);
         //set location
         Vector3 pos = new Vector3(
             UnityEngine.Random.insideUnitSphere.x * spawnerRadius,

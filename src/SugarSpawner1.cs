@@ -60,7 +60,7 @@ public class SugarSpawner1 : MonoBehaviour
     void Spawn()
     {
         //Instantiate spawn object
-        GameObject spawned = Instantiate(spawnObj) as GameObject;
+        GameObject spawned = Instantiate(spawnObj);
         //set location
         Vector3 pos = new Vector3(
             UnityEngine.Random.insideUnitSphere.x * spawnerRadius,
