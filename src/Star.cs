@@ -35,15 +35,15 @@ public class Star : MonoBehaviour {
 		
 		// Only x is read and then applied to all axes. With initScale x 1 and speed 3, shrinking
 		// from 2 takes about a third of a second.
-		float yScale = currentScale.x;
+		float scale = currentScale.x;
 		
-		if(yScale > initScale.x){
-			yScale -= Time.deltaTime*speed;
+		if(scale > initScale.x){
+			scale -= Time.deltaTime*speed;
 		}else{
-			yScale = initScale.x;
+			scale = initScale.x;
 			animateDone = true;
 		}
 		
-		star.transform.localScale = new Vector3(yScale, yScale, yScale);
+		star.transform.localScale = new Vector3(scale, scale, scale);
 	}
 }
